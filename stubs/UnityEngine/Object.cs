@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)(Object)((GameObject)(Object)original).Clone(null);
+            return (T)(Object)(original as GameObject).Clone(null);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -104,7 +104,7 @@ namespace UnityEngine
             clone.transform.SetParent(parent);
             foreach (Component component in components.Where(c => !(c is Transform)))
                 clone.Add(component.Copy());
-            foreach (Transform child in transform.children.ToList())
+            foreach (Transform child in transform.children)
                 child.gameObject.Clone(clone.transform);
             return clone;
         }
@@ -169,7 +169,7 @@ namespace UnityEngine
                 script.started = true;
                 script.Call("Start");
             }
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in Scripts().Where(s => s.started))
                 script.Call("Update");
             Input.keyDown = KeyCode.None;
             Input.mouseButtonUp = -1;
