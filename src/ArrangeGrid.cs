@@ -181,7 +181,7 @@ public class ArrangeGrid : MonoBehaviour {
 			minimundiagonals--;
 		}
 		int numberofdiagonals = 0;
-		if (diagonals != 0)
+		if (minimundiagonals > 0)
 			numberofdiagonals = minimundiagonals ;
 
 		int numberofplaceddiagonals=0;

@@ -54,18 +54,17 @@ public class BackButtonScript : MonoBehaviour {
 			audioSource.Play();
 		}
 		string[] packs= db.getPacks().ToArray();
-		// The int overload excludes the max, so indices run 0 to Length - 2. A one-element array
-		// still yields 0.
-		string[] puzzles = db.getPuzzlesOfPack(packs[Random.Range(0,packs.Length-1)]).ToArray();
-		PackSelection.puzzlename = puzzles [Random.Range (0, puzzles.Length - 1)];
+		// The int overload excludes the max, so indices run 0 to Length - 1.
+		string[] puzzles = db.getPuzzlesOfPack(packs[Random.Range(0,packs.Length)]).ToArray();
+		PackSelection.puzzlename = puzzles [Random.Range (0, puzzles.Length)];
 		// Loads scene 2 only for puzzles with more than 20 words; otherwise it just draws another
 		// puzzle without loading.
 		if (db.getwordsofpuzzle (PackSelection.puzzlename).Count > 20) {
 			Application.LoadLevel (2);
 		} else {
-			puzzles = db.getPuzzlesOfPack(packs[Random.Range(0,packs.Length-1)]).ToArray();
+			puzzles = db.getPuzzlesOfPack(packs[Random.Range(0,packs.Length)]).ToArray();
+			PackSelection.puzzlename = puzzles [Random.Range (0, puzzles.Length)];
 		}
-	PackSelection.puzzlename = puzzles [Random.Range (0, puzzles.Length - 1)];
 
 	}
 	// Update is called once per frame

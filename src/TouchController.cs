@@ -383,6 +383,7 @@ public class TouchController : MonoBehaviour
 
                 PauseMenuCanvas.SetActive(true);
                 SettingsCanvas.SetActive(false);
+                Time.timeScale = 0;
             }
         }
 

@@ -48,10 +48,22 @@ public class PlayTests
             Host.Step("QuickPlayClicked", 0);
     }
 
+    static readonly (int down, int across)[] Directions = { (0, 1), (0, -1), (1, 0), (-1, 0), (1, 1), (-1, 1), (1, -1), (-1, -1) };
+
+    /// <summary>The drag line over the word's first and last cells on the board, as the player reads it.</summary>
+    static string Line(string word)
+    {
+        for (int row = 1; row <= 11; row++)
+            for (int column = 1; column <= 11; column++)
+                foreach (var (down, across) in Directions)
+                    if (Enumerable.Range(0, word.Length).All(i => GameObject.Find((row + i * down) + "/" + (column + i * across) + "/Text")?.GetComponent<Text>().text == word[i].ToString()))
+                        return "drag " + row + " " + column + " " + (row + (word.Length - 1) * down) + " " + (column + (word.Length - 1) * across);
+        return null;
+    }
+
     static void Find(string word)
     {
-        Point first = Crossword.wordPlacedIn[word][0], last = Crossword.wordPlacedIn[word].Last();
-        Host.Step("drag " + first.Y + " " + first.X + " " + last.Y + " " + last.X, 0);
+        Host.Step(Line(word), 0);
     }
 
     [Fact]
@@ -120,7 +132,7 @@ public class PlayTests
             for (int column = 1; column <= 11; column++)
                 Assert.Matches("^[A-Z]$", Text(row + "/" + column + "/Text"));
         foreach (string word in ArrangeGrid.PickedWordsList)
-            Assert.Equal(word, string.Concat(Crossword.wordPlacedIn[word].Select(p => Text(p.Y + "/" + p.X + "/Text"))));
+            Assert.NotNull(Line(word));
         new SqliteManager().SetBestTime(PackSelection.puzzlename, "125");
         SceneManager.LoadScene(2);
         MonoBehaviour.RunFrame(0);
@@ -145,7 +157,7 @@ public class PlayTests
     public void DragReadsEachOfTheEightDirections()
     {
         StartGame();
-        foreach (var (down, across) in new[] { (0, 1), (0, -1), (1, 0), (-1, 0), (1, 1), (-1, 1), (1, -1), (-1, -1) })
+        foreach (var (down, across) in Directions)
         {
             for (int i = 0; i < 4; i++)
                 GameObject.Find((6 + i * down) + "/" + (6 + i * across) + "/Text").GetComponent<Text>().text = "WORD"[i].ToString();
@@ -190,6 +202,10 @@ public class PlayTests
         Assert.Equal("0:00", Text("TimerText"));
         Host.Step("escape", 0);
         Assert.False(Shows("PauseMenuCanvas"));
+        Host.Step("", 10);
+        Assert.Equal("0:10", Text("TimerText"));
+        Host.Step("escape", 0);
+        Assert.True(Shows("PauseMenuCanvas"));
         Host.Step("", 10);
         Assert.Equal("0:10", Text("TimerText"));
     }
