@@ -157,7 +157,6 @@ public class ArrangeGrid : MonoBehaviour {
 	int wordpick = 0;
 		
 		int pickedwords = 0;
-		int diagonals = 0;
 		// Picks the diagonal count from the pack size or name the first time. On later calls it
 		// counts down by one instead.
 		if (minimundiagonals == 0) {
