@@ -14,12 +14,12 @@ public class ArrangeGrid : MonoBehaviour {
 	public GameObject Row1,Row2,Row3,Row4,Row5, Row6, Row7, Row8, Row9,Row10,Row11;
 	public Font GridFont;
 
-	private bool PuzzlePolulated=true;
+	private bool PuzzlePopulated=true;
 	public static List<string> PickedWordsList = new List<string>();
 	List<string> instantiatedWordsList = new List<string> ();
 	int diagonaltries=0;
-	public static Dictionary<string,List<Point>> GuessedWords = new Dictionary<string, List<Point>>();
-	private int minimundiagonals;
+	public static Dictionary<string,List<Point>> UnfoundWords = new Dictionary<string, List<Point>>();
+	private int minimumdiagonals;
 	private Crossword _board = new Crossword(11, 11);
 	public static int numberofwords;
 
@@ -28,7 +28,7 @@ public class ArrangeGrid : MonoBehaviour {
 		// These lists are static and outlive the scene, so they are cleared before placement adds
 		// to them.
 		Crossword.wordPlacedIn.Clear ();
-		ArrangeGrid.GuessedWords.Clear ();
+		ArrangeGrid.UnfoundWords.Clear ();
 		numberofwords = 0;
 		BestTime.GetComponent<Text> ().text = "00:00";
 		SetBestTime ();
@@ -62,9 +62,9 @@ public class ArrangeGrid : MonoBehaviour {
 		int a = 0;
 		for (int i = 1; i <= 11; i++) {
 			for (int j = 1; j <= 11; j++) {
-				string myobject = i + "/" + j + "/Text";
-				GameObject objectTobechanged= GameObject.Find (myobject);
-				Text text = objectTobechanged.GetComponent<Text> ();
+				string cellName = i + "/" + j + "/Text";
+				GameObject cell= GameObject.Find (cellName);
+				Text text = cell.GetComponent<Text> ();
 				text.resizeTextForBestFit=false;
 				text.fontSize = 22;
 				text.font = GridFont;
@@ -159,29 +159,29 @@ public class ArrangeGrid : MonoBehaviour {
 		int pickedwords = 0;
 		// Picks the diagonal count from the pack size or name the first time. On later calls it
 		// counts down by one instead.
-		if (minimundiagonals == 0) {
+		if (minimumdiagonals == 0) {
 		if (WordsOfPack.Count < 20 || PackSelection.puzzlename == "MANHUNT" || PackSelection.puzzlename == "HAPPY HOLIDAYS" || PackSelection.puzzlename=="AMERICAN INVENTIONS" || PackSelection.puzzlename == "AUTOMOBILIA" || PackSelection.puzzlename == "TAR-GET PRACTICE" || PackSelection.puzzlename == "REALLY BIG CITIES" )
-						minimundiagonals = 0;
+						minimumdiagonals = 0;
 		else 
 			if (WordsOfPack.Count < 25 || PackSelection.puzzlename == "WRECK-IT RAFT" || PackSelection.puzzlename == "NATIONAL PARKS" )
-				minimundiagonals = 1;
+				minimumdiagonals = 1;
 			else 
 				if (WordsOfPack.Count < 30)
-					minimundiagonals = 2;
+					minimumdiagonals = 2;
 				else
 					if (WordsOfPack.Count < 35)
-						minimundiagonals = 3;
+						minimumdiagonals = 3;
 					else
 						if (WordsOfPack.Count < 60)
-							minimundiagonals = 4;
+							minimumdiagonals = 4;
 		}
 		else
 		{
-			minimundiagonals--;
+			minimumdiagonals--;
 		}
 		int numberofdiagonals = 0;
-		if (minimundiagonals > 0)
-			numberofdiagonals = minimundiagonals ;
+		if (minimumdiagonals > 0)
+			numberofdiagonals = minimumdiagonals ;
 
 		int numberofplaceddiagonals=0;
 		bool diagonalPlaced = false;
@@ -259,11 +259,11 @@ public class ArrangeGrid : MonoBehaviour {
 				}
 		}
 
-		char[,] myboard = _board.GetBoard;
+		char[,] board = _board.GetBoard;
 		for (int i = 0; i < 11; i++) {
 						for (int j = 0; j < 11; j++) {
 							// Board indices are 0-based and cell names 1-based, hence the +1.
-							PlaceInRowCharacter(myboard [i, j],i + 1,j+ 1);
+							PlaceInRowCharacter(board [i, j],i + 1,j+ 1);
 						}
 				}
 
@@ -273,13 +273,13 @@ public class ArrangeGrid : MonoBehaviour {
 		foreach (var key in Crossword.wordPlacedIn.Keys) {
 			if (!PickedWordsList.Contains (key))
 				continue;
-			List<Point> nvalue = new List<Point> ();
-			Crossword.wordPlacedIn.TryGetValue (key, out nvalue);
-			// Dictionary.Add throws on a duplicate key, so GuessedWords must be empty beforehand.
-			GuessedWords.Add(key,nvalue);
+			List<Point> points = new List<Point> ();
+			Crossword.wordPlacedIn.TryGetValue (key, out points);
+			// Dictionary.Add throws on a duplicate key, so UnfoundWords must be empty beforehand.
+			UnfoundWords.Add(key,points);
 			Debug.Log (key);
 			string linepositions = string.Empty;
-			foreach (var point in nvalue) {
+			foreach (var point in points) {
 				linepositions = linepositions + point.X + "," + point.Y + "|";
 			}
 			Debug.Log (linepositions);
@@ -290,9 +290,9 @@ public class ArrangeGrid : MonoBehaviour {
 	}
 
 	void PlaceInRowCharacter(char word, int row, int column) {
-		string myobject = row + "/" + column + "/Text";
-		GameObject objectTobechanged= GameObject.Find (myobject);
-		Text text = objectTobechanged.GetComponent<Text> ();
+		string cellName = row + "/" + column + "/Text";
+		GameObject cell= GameObject.Find (cellName);
+		Text text = cell.GetComponent<Text> ();
 		text.text = word.ToString();
 
 		}

@@ -9,7 +9,7 @@ public class GeneralScript : MonoBehaviour
     /// Static, so it outlives scene reloads and the Ads object is instantiated only on the first
     /// Start of a session.
     /// </summary>
-    static bool StoreInstantiated;
+    static bool AdsInstantiated;
     public bool Liked;
     public bool Rated;
 
@@ -111,10 +111,10 @@ public class GeneralScript : MonoBehaviour
         PackClicked.Pack9Lock = Pack9Lock;
         PackClicked.Pack9Logo = Pack9Logo;
 
-        if (!StoreInstantiated)
+        if (!AdsInstantiated)
         {
             Instantiate(Ads);
-            StoreInstantiated = true;
+            AdsInstantiated = true;
         }
         // Falls back to "ON" when no sound preference has been saved.
         SettingsScript.SoundsStatus = PlayerPrefs.GetString("Sounds", "ON");

@@ -219,7 +219,7 @@ public class TouchController : MonoBehaviour
 
     /// <summary>
     /// A word counts only once: it must be in the picked list and not already detected. Found words
-    /// are removed from GuessedWords so hints never point at them.
+    /// are removed from UnfoundWords so hints never point at them.
     /// </summary>
     private bool CompareString()
     {
@@ -227,9 +227,9 @@ public class TouchController : MonoBehaviour
         {
             detected.Add(InputString);
 
-            if(ArrangeGrid.GuessedWords.ContainsKey(InputString))
+            if(ArrangeGrid.UnfoundWords.ContainsKey(InputString))
             {
-                ArrangeGrid.GuessedWords.Remove(InputString);
+                ArrangeGrid.UnfoundWords.Remove(InputString);
             }
             return true;
         }
@@ -412,32 +412,32 @@ public class TouchController : MonoBehaviour
     /// Picks a random word not yet found and selects it as if the player had dragged from its first
     /// to its last point. Point Y is used as the row and X as the column in the cell name.
     /// </summary>
-    public void findGameObject()
+    public void RevealRandomWord()
     {
-        if (ArrangeGrid.GuessedWords.Count > 0)
+        if (ArrangeGrid.UnfoundWords.Count > 0)
         {
             mtimer.Reset();
-            int ind = UnityEngine.Random.Range(0, ArrangeGrid.GuessedWords.Count);
+            int ind = UnityEngine.Random.Range(0, ArrangeGrid.UnfoundWords.Count);
             List<string> wordslist = new List<string>();
-            foreach (var key in ArrangeGrid.GuessedWords.Keys)
+            foreach (var key in ArrangeGrid.UnfoundWords.Keys)
             {
                 wordslist.Add(key);
             }
 
             string SelectedWord = wordslist[ind];
-            List<Point> startend = new List<Point>();
+            List<Point> points = new List<Point>();
             // The stored points are expected in order, first to last letter; the first and last
             // decide the direction.
-            ArrangeGrid.GuessedWords.TryGetValue(SelectedWord, out startend);
-            Point p = startend[0];
-            Point q = startend[startend.Count - 1];
+            ArrangeGrid.UnfoundWords.TryGetValue(SelectedWord, out points);
+            Point p = points[0];
+            Point q = points[points.Count - 1];
             string objname1 = p.Y + "/" + p.X;
             string objname2 = q.Y + "/" + q.X;
             GameObject startobj = GameObject.Find(objname1);
             GameObject endobj = GameObject.Find(objname2);
 
             TouchedBlocks.Clear();
-            foreach(Point selectedpoint in startend)
+            foreach(Point selectedpoint in points)
             {
                 string tmpstr = selectedpoint.Y + "/" + selectedpoint.X;
 
@@ -502,8 +502,8 @@ public class TouchController : MonoBehaviour
             go.name = "ColorDetect";
             go.SetActive(true);
             go.transform.SetParent(detectcolorparent.transform);
-            GameObject eleme = GameObject.Find(firstrow + "/" + firstcol);
-            InputString = eleme.GetComponentInChildren<Text>().text;
+            GameObject cell = GameObject.Find(firstrow + "/" + firstcol);
+            InputString = cell.GetComponentInChildren<Text>().text;
             headerText.GetComponent<Text>().text = InputString;
             // Grid world positions are scaled by 60 to land in the highlight parent's local space;
             // the offsets nudge the bar over the cell.
@@ -529,8 +529,8 @@ public class TouchController : MonoBehaviour
                 go.GetComponent<RectTransform>().sizeDelta = new Vector2((lastcol - firstcol) * last.GetComponent<RectTransform>().sizeDelta.x*6.5f +250, 200);
                 for (int i = firstcol; i <= lastcol; i++)
                 {
-                    GameObject eleme = GameObject.Find(firstrow + "/" + i);
-                    rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                    GameObject cell = GameObject.Find(firstrow + "/" + i);
+                    rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                     headerText.GetComponent<Text>().text = rowinput;
                     InputString = rowinput;
                 }
@@ -549,8 +549,8 @@ public class TouchController : MonoBehaviour
                 go.GetComponent<RectTransform>().sizeDelta = new Vector2((firstcol - lastcol) * last.GetComponent<RectTransform>().sizeDelta.x * 6.5f +250, 200);
                 for (int i = firstcol; i >= lastcol; i--)
                 {
-                    GameObject eleme = GameObject.Find(firstrow + "/" + i);
-                    rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                    GameObject cell = GameObject.Find(firstrow + "/" + i);
+                    rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                     headerText.GetComponent<Text>().text = rowinput;
                     InputString = rowinput;
                 }
@@ -574,8 +574,8 @@ public class TouchController : MonoBehaviour
                 go.GetComponent<RectTransform>().Rotate(go.GetComponent<RectTransform>().position, 90);
                 for (int i = firstrow; i <= lastrow; i++)
                 {
-                    GameObject eleme = GameObject.Find(i + "/" + firstcol);
-                    rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                    GameObject cell = GameObject.Find(i + "/" + firstcol);
+                    rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                     headerText.GetComponent<Text>().text = rowinput;
                     InputString = rowinput;
                 }
@@ -597,8 +597,8 @@ public class TouchController : MonoBehaviour
                 // first touched cell to the last.
                 for (int i = lastrow; i <= firstrow; i++)
                 {
-                    GameObject eleme = GameObject.Find(i + "/" + firstcol);
-                    rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                    GameObject cell = GameObject.Find(i + "/" + firstcol);
+                    rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                     headerText.GetComponent<Text>().text = Reverse(rowinput);
                     InputString = Reverse(rowinput);
                 }
@@ -622,8 +622,8 @@ public class TouchController : MonoBehaviour
             // The loop ends on the row counter, not on j; j simply follows i one column per step.
             for (int j = firstcol; i <= lastrow; j++)
             {
-                GameObject eleme = GameObject.Find(i + "/" + j);
-                rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                GameObject cell = GameObject.Find(i + "/" + j);
+                rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                 headerText.GetComponent<Text>().text = rowinput;
                 InputString = rowinput;
                 i++;
@@ -646,8 +646,8 @@ public class TouchController : MonoBehaviour
             int i = firstrow;
             for (int j = firstcol; j <= lastcol; j++)
             {
-                GameObject eleme = GameObject.Find(i + "/" + j);
-                rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                GameObject cell = GameObject.Find(i + "/" + j);
+                rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                 headerText.GetComponent<Text>().text = rowinput;
                 InputString = rowinput;
                 i--;
@@ -671,8 +671,8 @@ public class TouchController : MonoBehaviour
             // Ends on the row counter while j walks leftward one column per row.
             for (int j = firstcol; i <= lastrow; j--)
             {
-                GameObject eleme = GameObject.Find(i + "/" + j);
-                rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                GameObject cell = GameObject.Find(i + "/" + j);
+                rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                 headerText.GetComponent<Text>().text = rowinput;
                 InputString = rowinput;
                 i++;
@@ -695,8 +695,8 @@ public class TouchController : MonoBehaviour
             int i = firstrow;
             for (int j = firstcol; j >= lastcol; j--)
             {
-                GameObject eleme = GameObject.Find(i + "/" + j);
-                rowinput = rowinput + eleme.GetComponentInChildren<Text>().text;
+                GameObject cell = GameObject.Find(i + "/" + j);
+                rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
                 headerText.GetComponent<Text>().text = rowinput;
                 InputString = rowinput;
                 i--;
@@ -731,7 +731,7 @@ public class TouchController : MonoBehaviour
 	/// </summary>
 	public void ShowHint()
 	{
-		if (ArrangeGrid.GuessedWords.Count > 0) {
+		if (ArrangeGrid.UnfoundWords.Count > 0) {
 			WatchVideo ();
 		}
 	}
@@ -747,7 +747,7 @@ public class TouchController : MonoBehaviour
 	public void DoneWatchingVideo(bool status)
 	{
 		if (status) {
-			findGameObject ();
+			RevealRandomWord ();
 		} else {
 
 		}
