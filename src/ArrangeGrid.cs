@@ -59,7 +59,6 @@ public class ArrangeGrid : MonoBehaviour {
 	/// Cells are found by the name "row/column/Text", both 1-based.
 	/// </summary>
 	void PopulateRandomGrid(){
-		int a = 0;
 		for (int i = 1; i <= 11; i++) {
 			for (int j = 1; j <= 11; j++) {
 				string cellName = i + "/" + j + "/Text";
@@ -68,7 +67,6 @@ public class ArrangeGrid : MonoBehaviour {
 				text.resizeTextForBestFit=false;
 				text.fontSize = 22;
 				text.font = GridFont;
-				a = (i * 11) + j-12;
 				// The int overload excludes the upper bound, so the fill codes run from 65 to 89.
 				int rnd= UnityEngine.Random.Range (65, 90);
 				// Only empty (" ") or "*" cells are overwritten, so placed word letters stay.
@@ -127,8 +125,7 @@ public class ArrangeGrid : MonoBehaviour {
 		instantiatedWordsList.Clear ();
 		PickedWordsList.Clear ();
 
-		GameObject[] corrects;
-		corrects = GameObject.FindGameObjectsWithTag ("Correct");
+		GameObject[] corrects = GameObject.FindGameObjectsWithTag ("Correct");
 		foreach (var correct in corrects){
 			Destroy (correct);
 		}
@@ -148,9 +145,8 @@ public class ArrangeGrid : MonoBehaviour {
 				_board[i,j] = ' ';
 			}
 		}
-		List<string> WordsOfPack = new List<string> ();
 		SqliteManager db = new SqliteManager ();
-		WordsOfPack = db.getwordsofpuzzle (PackSelection.puzzlename);
+		List<string> WordsOfPack = db.getwordsofpuzzle (PackSelection.puzzlename);
 		string[] Words = WordsOfPack.ToArray ();
 
 		numberofwords = 0;
@@ -273,7 +269,7 @@ public class ArrangeGrid : MonoBehaviour {
 		foreach (var key in Crossword.wordPlacedIn.Keys) {
 			if (!PickedWordsList.Contains (key))
 				continue;
-			List<Point> points = new List<Point> ();
+			List<Point> points;
 			Crossword.wordPlacedIn.TryGetValue (key, out points);
 			// Dictionary.Add throws on a duplicate key, so UnfoundWords must be empty beforehand.
 			UnfoundWords.Add(key,points);

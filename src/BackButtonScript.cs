@@ -47,8 +47,7 @@ public class BackButtonScript : MonoBehaviour {
 		SettingsCanvas.SetActive(false);
 	}
 	public void QuickPlayClicked(){
-		SqliteManager db;
-		db = new SqliteManager();
+		SqliteManager db = new SqliteManager();
 		if(SettingsScript.SoundsStatus.Equals("ON")){
 			audioSource.clip=TapClip;
 			audioSource.Play();

@@ -46,7 +46,7 @@ public class GeneralScript : MonoBehaviour
             if (i > 9)
                 break;
             string stars = s.getStarsonPack(pack);
-            int puzzles = new SqliteManager().getPuzzles(pack);
+            int puzzles = s.getPuzzles(pack);
             GameObject.Find("Pack" + i + "/Heading").GetComponent<Text>().text = pack;
             GameObject.Find("Pack" + i + "/Detail").GetComponent<Text>().text = puzzles + " Puzzles";
             GameObject.Find("Pack" + i + "/Text").GetComponent<Text>().text = stars + "/" + puzzles * 5;
@@ -69,7 +69,7 @@ public class GeneralScript : MonoBehaviour
             if (i > 9)
                 break;
             string stars = s.getStarsonPack(pack);
-            int puzzles = new SqliteManager().getPuzzles(pack);
+            int puzzles = s.getPuzzles(pack);
             // Each tile needs Heading, Detail and Text children, or Find returns null and the
             // assignment throws.
             GameObject.Find("Pack" + i + "/Heading").GetComponent<Text>().text = pack;

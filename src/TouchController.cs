@@ -248,8 +248,7 @@ public class TouchController : MonoBehaviour
         string[] timearray = TimerText.GetComponent<Text>().text.Split(':');
         // Timer text is expected as "minutes:seconds"; e.g. "2:05" gives 2*60 + 5 = 125 seconds.
         Timetaken = Convert.ToInt16(timearray[0])*60 + Convert.ToInt16(timearray[1]);
-        string tmp = database.getBestTime(PackSelection.puzzlename);
-        besttime = Convert.ToInt16(tmp);
+        besttime = Convert.ToInt16(database.getBestTime(PackSelection.puzzlename));
         // A stored best time of 0 means no time was recorded yet, so any finish is saved.
         if (besttime == 0)
         {
@@ -425,7 +424,7 @@ public class TouchController : MonoBehaviour
             }
 
             string SelectedWord = wordslist[ind];
-            List<Point> points = new List<Point>();
+            List<Point> points;
             // The stored points are expected in order, first to last letter; the first and last
             // decide the direction.
             ArrangeGrid.UnfoundWords.TryGetValue(SelectedWord, out points);
@@ -445,7 +444,7 @@ public class TouchController : MonoBehaviour
                 TouchedBlocks.Add(selectedpointobj);
                 lastTouched = selectedpointobj;
             }
-            headerText.GetComponent<Text>().color=Color.gray;
+            headerText.color=Color.gray;
 
 
             // Applies the same selection logic as a drag, then CheckStatus confirms the word at
@@ -504,7 +503,7 @@ public class TouchController : MonoBehaviour
             go.transform.SetParent(detectcolorparent.transform);
             GameObject cell = GameObject.Find(firstrow + "/" + firstcol);
             InputString = cell.GetComponentInChildren<Text>().text;
-            headerText.GetComponent<Text>().text = InputString;
+            headerText.text = InputString;
             // Grid world positions are scaled by 60 to land in the highlight parent's local space;
             // the offsets nudge the bar over the cell.
             go.GetComponent<RectTransform>().localPosition = new Vector3(first.transform.position.x * 60 - 16, first.transform.position.y*60, 0);
@@ -531,7 +530,7 @@ public class TouchController : MonoBehaviour
                 {
                     GameObject cell = GameObject.Find(firstrow + "/" + i);
                     rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                    headerText.GetComponent<Text>().text = rowinput;
+                    headerText.text = rowinput;
                     InputString = rowinput;
                 }
             }
@@ -551,7 +550,7 @@ public class TouchController : MonoBehaviour
                 {
                     GameObject cell = GameObject.Find(firstrow + "/" + i);
                     rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                    headerText.GetComponent<Text>().text = rowinput;
+                    headerText.text = rowinput;
                     InputString = rowinput;
                 }
             }
@@ -576,7 +575,7 @@ public class TouchController : MonoBehaviour
                 {
                     GameObject cell = GameObject.Find(i + "/" + firstcol);
                     rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                    headerText.GetComponent<Text>().text = rowinput;
+                    headerText.text = rowinput;
                     InputString = rowinput;
                 }
             }
@@ -599,7 +598,7 @@ public class TouchController : MonoBehaviour
                 {
                     GameObject cell = GameObject.Find(i + "/" + firstcol);
                     rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                    headerText.GetComponent<Text>().text = Reverse(rowinput);
+                    headerText.text = Reverse(rowinput);
                     InputString = Reverse(rowinput);
                 }
             }
@@ -624,7 +623,7 @@ public class TouchController : MonoBehaviour
             {
                 GameObject cell = GameObject.Find(i + "/" + j);
                 rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                headerText.GetComponent<Text>().text = rowinput;
+                headerText.text = rowinput;
                 InputString = rowinput;
                 i++;
             }
@@ -648,7 +647,7 @@ public class TouchController : MonoBehaviour
             {
                 GameObject cell = GameObject.Find(i + "/" + j);
                 rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                headerText.GetComponent<Text>().text = rowinput;
+                headerText.text = rowinput;
                 InputString = rowinput;
                 i--;
             }
@@ -673,7 +672,7 @@ public class TouchController : MonoBehaviour
             {
                 GameObject cell = GameObject.Find(i + "/" + j);
                 rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                headerText.GetComponent<Text>().text = rowinput;
+                headerText.text = rowinput;
                 InputString = rowinput;
                 i++;
             }
@@ -697,7 +696,7 @@ public class TouchController : MonoBehaviour
             {
                 GameObject cell = GameObject.Find(i + "/" + j);
                 rowinput = rowinput + cell.GetComponentInChildren<Text>().text;
-                headerText.GetComponent<Text>().text = rowinput;
+                headerText.text = rowinput;
                 InputString = rowinput;
                 i--;
             }
@@ -710,7 +709,7 @@ public class TouchController : MonoBehaviour
     public void UpdateString(GameObject touchedObject)
     {
         TouchedBlocks.Add(touchedObject);
-        headerText.GetComponent<Text>().color = Color.gray;
+        headerText.color = Color.gray;
         if (SettingsScript.SoundsStatus.Equals("ON"))
         {
             audioSource.clip = TapClip;
