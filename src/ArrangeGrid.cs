@@ -104,7 +104,7 @@ public class ArrangeGrid : MonoBehaviour {
 			return false;
 
 		// Rejects column 10 as a start whatever the direction.
-		if (0 * diry + col == 10)
+		if (col == 10)
 			return false;
 
 		char[] chars = word.ToCharArray ();
@@ -219,7 +219,7 @@ public class ArrangeGrid : MonoBehaviour {
 					word = string.Empty;
 				}
 				else
-				if(diagonaltries>(3))
+				if(diagonaltries>3)
 				{
 					break;
 				}

@@ -261,7 +261,7 @@ public class TouchController : MonoBehaviour
         Ads_Script.current.ShowFullScreenAd();
         // The win canvas is activated before the stars are searched because GameObject.Find skips
         // inactive objects.
-        WinCanvas.SetActive(		true	);
+        WinCanvas.SetActive(true);
         // Stars by time: under 60 s five, under 120 s four, under 180 s three, under 240 s two,
         // otherwise one. Star objects named Star1..Star5 must exist on the win screen once it is
         // active.
@@ -373,7 +373,7 @@ public class TouchController : MonoBehaviour
             }
             else if(SettingsCanvas.activeInHierarchy)
             {
-                PauseMenuCanvas.SetActive(PauseMenuCanvas);
+                PauseMenuCanvas.SetActive(true);
                 SettingsCanvas.SetActive(false);
             }
             else if(GameCanvas.activeInHierarchy)
